@@ -194,6 +194,29 @@ public class SceneTests {
 		Assert.Equal (3, PlayerPrefs.GetInt ("balls"));
 	}
 
+	[Fact]
+	public void GoalsOfTheRoundAreScoredAndANewLoadStartsAtNone () {
+		PlayerPrefs.SetInt ("first", 1986);
+		PlayerPrefs.SetInt ("total", 10);
+		GameObject goal = new GameObject ("goal zone");
+		goal.AddComponent<GoalCounter> ();
+		goal.SendMessage ("Start");
+		restrart round = Round ();
+		Collider ball = round.ball.GetComponent<Collider> ();
+		goal.SendMessage ("OnTriggerEnter", ball);
+		goal.SendMessage ("OnTriggerEnter", Make ("keeper", 0).AddComponent<Collider> ());
+		goal.SendMessage ("OnTriggerEnter", ball);
+		for (int i = 0; i < 3; i++) {
+			round.gameObject.SendMessage ("OnTriggerEnter", ball);
+		}
+		Frames (round.gameObject, 1);
+		Assert.Equal ("Score:2", round.score.text);
+		Assert.Equal ("Points:20", round.points.text);
+		Assert.Equal ("Total Points:30", round.total.text);
+		goal.SendMessage ("Start");
+		Assert.Equal (0, PlayerPrefs.GetInt ("goal"));
+	}
+
 	// Job 7: the stadium and team saved by the menu.
 	static string Shown (int saha, int player) {
 		PlayerPrefs.SetInt ("saha", saha);
