@@ -82,6 +82,10 @@ public class Scene {
 	// One shot at x on the goal line: the kick, the wall, the keeper, the goal mouth when |x| is under
 	// half the goal's width, then the lost-ball zone. Returns what the screen shows of it.
 	public string Shoot (float x) {
+		// At the last ball restrart destroys its collider: Unity sends it no more collisions or triggers.
+		if (ball.GetComponent<Collider> () == null) {
+			return "no ball";
+		}
 		ball.transform.position = Vector3.zero;
 		kicker.Body.velocity = Vector3.zero;
 		// The foot stands behind the ball, on the line to the goal at x.
