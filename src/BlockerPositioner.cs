@@ -47,7 +47,7 @@ public class BlockerPositioner : MonoBehaviour {
 				ox = eg - 3.7f;
 			}
 			if (eg < 3.5f && eg > -3.5f) {
-				ox = eg-0.1f;
+				ox = eg;
 			}
 			if (eg > -7.25f && eg < -3.5f) {
 				ox = eg + 3.7f;

@@ -61,7 +61,7 @@ public class SceneTests {
 	}
 	[Theory]
 	[InlineData (-5f, -1.3f)]
-	[InlineData (1f, 0.9f)]
+	[InlineData (1f, 1f)]
 	[InlineData (3.5f, 0f)]
 	[InlineData (-3.5f, 0f)]
 	[InlineData (7.25f, 0f)]
@@ -69,7 +69,7 @@ public class SceneTests {
 	public void WallTakesItsPlaceByTheBandOfTheBall (float x, float expected) {
 		Scene scene = new Scene ();
 		Enter (scene.wall, scene.ball, x);
-		Assert.InRange (scene.wall.Blocker.transform.position.x, expected - 0.2f, expected + 0.2f);
+		Assert.Equal (expected, scene.wall.Blocker.transform.position.x - scene.wall.Jitter, 3);
 	}
 	[Fact]
 	public void EscapeLoadsTheMenu () {
