@@ -39,18 +39,17 @@ public class BlockerPositioner : MonoBehaviour {
 			// New random shift of up to 0.2 each time a ball enters.
 			Jitter=Random.Range(-0.2f,0.2f);
 			float ox = 0.0f;
-			float eg;
-			eg = col.transform.position.x;
+			float ballX = col.transform.position.x;
 			// The ball's x sets the blocker's x, with the outer bands moved 3.7 toward the middle,
 			// e.g. 5 becomes 1.3. Exactly ±3.5, or beyond ±7.25, gives 0.
-			if (eg > 3.5f && eg < 7.25f) {
-				ox = eg - 3.7f;
+			if (ballX > 3.5f && ballX < 7.25f) {
+				ox = ballX - 3.7f;
 			}
-			if (eg < 3.5f && eg > -3.5f) {
-				ox = eg;
+			if (ballX < 3.5f && ballX > -3.5f) {
+				ox = ballX;
 			}
-			if (eg > -7.25f && eg < -3.5f) {
-				ox = eg + 3.7f;
+			if (ballX > -7.25f && ballX < -3.5f) {
+				ox = ballX + 3.7f;
 			}
 			Blocker.transform.position = new Vector3 (ox+Jitter, Blocker.transform.position.y, Blocker.transform.position.z);
 			RotateLeft = true;
@@ -60,26 +59,25 @@ public class BlockerPositioner : MonoBehaviour {
 	}
 	void OnTriggerStay(Collider col){
 		if (col.tag == "ball") {
-			float y =0.0f;
+			float shift = 0.0f;
 			// Only the first frame after entering gets a random offset. Later frames use 0 until
 			// exit sets CanRandomize again.
 			if (CanRandomize) {
-				y = Random.Range (-0.2f, 0.2f);
+				shift = Random.Range (-0.2f, 0.2f);
 				CanRandomize = false;
 			}
 			float ox = 0.0f;
-			float eg;
-			eg = col.transform.position.x;
-			if (eg > 3.5f && eg < 7.25f) {
-				ox = eg - 3.7f;
+			float ballX = col.transform.position.x;
+			if (ballX > 3.5f && ballX < 7.25f) {
+				ox = ballX - 3.7f;
 			}
-			if (eg < 3.5f && eg > -3.5f) {
-				ox = eg;
+			if (ballX < 3.5f && ballX > -3.5f) {
+				ox = ballX;
 			}
-			if (eg > -7.25f && eg < -3.5f) {
-				ox = eg + 3.7f;
+			if (ballX > -7.25f && ballX < -3.5f) {
+				ox = ballX + 3.7f;
 			}
-			Blocker.transform.position = new Vector3 (ox+y, Blocker.transform.position.y, Blocker.transform.position.z);
+			Blocker.transform.position = new Vector3 (ox+shift, Blocker.transform.position.y, Blocker.transform.position.z);
 			RotateLeft = true;
 		}
 	}
