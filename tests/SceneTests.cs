@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job, through the scripts as the example's Scene joins them, then the rules the jobs
-/// rest on. Saved values are shared by the whole run, so the tests stay in one class, run one by one.
+/// One test for each thing the scene does, through the scripts as the example's Scene joins them, then the
+/// rules they rest on. Saved values are shared by the whole run, so the tests stay in one class, run one by one.
 /// </summary>
 public class SceneTests {
 
@@ -17,7 +17,7 @@ public class SceneTests {
 		zone.gameObject.SendMessage ("OnTriggerEnter", ball);
 	}
 
-	// Job 1: the kick, and the push of a stalled ball.
+	// The kick, and the push of a stalled ball.
 	[Fact]
 	public void FootKicksTheBallAwayAndAStalledBallIsPushedForward () {
 		Scene scene = new Scene ();
@@ -39,7 +39,7 @@ public class SceneTests {
 		Assert.Equal (0, scene.kicker.Body.velocity.z);
 	}
 
-	// Jobs 2 and 3: the wall, and Escape.
+	// The wall, and Escape.
 	[Fact]
 	public void WallFollowsTheBallAndTiltsWhileItIsInside () {
 		Scene scene = new Scene ();
@@ -83,7 +83,7 @@ public class SceneTests {
 		Assert.Equal (0, Application.loadedLevel);
 	}
 
-	// Job 4: the keeper and the defenders.
+	// The keeper and the defenders.
 	[Fact]
 	public void KeeperStepsEvery11FramesAndTiltsWhileTheBallIsInside () {
 		Scene scene = new Scene ();
@@ -115,7 +115,7 @@ public class SceneTests {
 		Assert.InRange (body.position.x, min - 0.0001f, max + 0.0001f);
 	}
 
-	// Jobs 5, 6 and 8: the round of three balls, the saved total and the goals.
+	// The round of three balls, the saved total and the goals.
 	[Fact]
 	public void ARoundOfThreeBallsEndsWithTheGameOverScreen () {
 		PlayerPrefs.SetInt ("first", 1986);
@@ -173,7 +173,7 @@ public class SceneTests {
 		Assert.Equal (0, PlayerPrefs.GetInt ("goal"));
 	}
 
-	// Job 7: the stadium and team saved by the menu.
+	// The stadium and team saved by the menu.
 	[Theory]
 	[InlineData (2, 3, "IconPlayer1 IconPlayer2 IconPlayer3 IconPlayer4 IconPlayer5 stad2")]
 	[InlineData (4, 0, "stad stad2 stad3")]
